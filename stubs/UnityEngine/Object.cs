@@ -66,10 +66,6 @@ namespace UnityEngine
                 }
                 go.transform.parent?.children.Remove(go.transform);
             }
-            else if (o is Component c)
-            {
-                c.gameObject.components.Remove(c);
-            }
             o.destroyed = true;
         }
 
@@ -82,11 +78,6 @@ namespace UnityEngine
         internal Object Clone()
         {
             return (Object)MemberwiseClone();
-        }
-
-        public override string ToString()
-        {
-            return name;
         }
     }
 
@@ -247,11 +238,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
+        public string tag => gameObject.tag;
 
         public T GetComponent<T>()
         {
