@@ -1,6 +1,6 @@
 /*
- * On first trigger contact it spawns num copies of hiddenObject at its own position if the toucher
- * is the Player, then removes itself.
+ * On the Player's first trigger contact it spawns num copies of hiddenObject at its own position,
+ * then removes itself; other colliders leave it in place.
  */
 using UnityEngine;
 
@@ -30,9 +30,7 @@ public class Hidden_Objects : MonoBehaviour
             {
                 Instantiate(hiddenObject, transform.position, transform.rotation);
             }
+            Destroy(gameObject);
         }
-        // Destroy runs for any collider, so a non-player touch removes the object without
-        // spawning.
-        Destroy(gameObject);
     }
 }

@@ -217,6 +217,9 @@ public class EnemyTests : Game
         Assert.False(spot);
         Touch(other.gameObject, enemy);
         Assert.Equal(3, Count("Secret(Clone)"));
+        Assert.True(other);
+        Touch(other.gameObject, hero);
+        Assert.Equal(6, Count("Secret(Clone)"));
         Assert.False(other);
     }
 
