@@ -24,9 +24,7 @@ public class HealthBarUI : MonoBehaviour
     void Update()
     {
         //生命绿条
-        float fillNumber;   //绿条填充值
-        // The float casts avoid integer division, which would give 0 for any HP below MAX_HP.
-        fillNumber = (float)PlayerController.majorPL.characterStats.HP / (float)PlayerController.majorPL.characterStats.MAX_HP;
-        healthSilder.fillAmount = fillNumber;  //改变填充值
+        // The float cast avoids integer division, which would give 0 for any HP below MAX_HP.
+        healthSilder.fillAmount = (float)PlayerController.majorPL.characterStats.HP / PlayerController.majorPL.characterStats.MAX_HP;  //改变填充值
     }
 }
